@@ -1,0 +1,103 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using Mars.Common.Controls;
+using Mars.inPhoto.Core.Interfaces;
+using Mars.inPhoto.Core.Options;
+
+namespace Mars.inPhoto.Core
+{
+    /// <summary>
+    /// The main window's logic that does not depend on its controls.
+    /// </summary>
+    public class MainFormController
+    {
+        private readonly IMainForm mainForm;
+        private bool commandRunning;
+
+        public MainFormController(IMainForm mainForm)
+        {
+            this.mainForm = mainForm;
+        }
+
+        /// <summary>
+        /// One capture at a time: a request while one runs is dropped until CommandCompleted.
+        /// </summary>
+        public void CaptureImage(ApplicationMode mode)
+        {
+            if (commandRunning)
+                return;
+            commandRunning = true;
+            if (mainForm.CaptureImage(mode))
+                commandRunning = false;
+        }
+
+        public void CommandCompleted()
+        {
+            commandRunning = false;
+        }
+
+        /// <summary>
+        /// The preview frame's size, the scale at which the live view shows it and the size it
+        /// is shown at; all empty while there is no frame.
+        /// </summary>
+        public void UpdateCommonStatusBar()
+        {
+            ICommonStatusBarForm form = mainForm as ICommonStatusBarForm;
+            if (form == null)
+                return;
+            Size frame = form.LastPreviewFrameSize;
+            if (frame.IsEmpty)
+            {
+                form.PreviewSizeStatus.Text = string.Empty;
+                form.PreviewScaleStatus.Text = string.Empty;
+                form.ShotSizeStatus.Text = string.Empty;
+                return;
+            }
+            Rectangle shown = LiveViewSurface.FitRectangle(frame, form.LiveViewSize);
+            form.PreviewSizeStatus.Text = string.Format("{0}x{1}", frame.Width, frame.Height);
+            form.PreviewScaleStatus.Text = string.Format("{0}%", shown.Width * 100 / frame.Width);
+            form.ShotSizeStatus.Text = string.Format("{0}x{1}", shown.Width, shown.Height);
+        }
+
+        /// <summary>
+        /// Keeps the window's place for the next start; a minimized window keeps the last normal
+        /// place and state.
+        /// </summary>
+        public void StoreWindowProperties()
+        {
+            if (mainForm.WindowState == FormWindowState.Minimized)
+                return;
+            mainForm.Settings.MainFormWindowState = mainForm.WindowState;
+            if (mainForm.WindowState != FormWindowState.Normal)
+                return;
+            mainForm.Settings.MainFormLocation = mainForm.Location;
+            mainForm.Settings.MainFormSize = mainForm.Size;
+        }
+
+        /// <summary>
+        /// The processing settings; behind the admin password while locked.
+        /// </summary>
+        public void ConfigureImageProcessor()
+        {
+            if (!mainForm.CheckPassword())
+                return;
+            using (OptionsForm optionsForm = new OptionsForm(OptionPage.Processing))
+            {
+                optionsForm.ShowDialog();
+            }
+        }
+
+        public void CheckUpdate(bool silent)
+        {
+            if (silent)
+                return;
+            throw new NotImplementedException("Help > Check for updates comes with issue 9.");
+        }
+
+        public void SubscribeToVoiceEvents()
+        {
+            // Voice commands come with issue 10.
+        }
+    }
+}

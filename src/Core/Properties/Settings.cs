@@ -1,0 +1,40 @@
+using System.Configuration;
+
+namespace Mars.inPhoto.Core.Properties
+{
+    public sealed partial class Settings
+    {
+        private bool saving;
+
+        /// <summary>
+        /// Core settings are stored as soon as they change: the code that changes one saves it.
+        /// </summary>
+        public Settings()
+        {
+            PropertyChanged += (sender, e) =>
+            {
+                if (!saving)
+                    Save();
+            };
+        }
+
+        /// <summary>
+        /// Mono writes a setting still at its default as an empty value, which reads back empty:
+        /// each value is set again so that it is written as it is.
+        /// </summary>
+        public override void Save()
+        {
+            saving = true;
+            try
+            {
+                foreach (SettingsProperty property in Properties)
+                    this[property.Name] = this[property.Name];
+                base.Save();
+            }
+            finally
+            {
+                saving = false;
+            }
+        }
+    }
+}
