@@ -12,6 +12,7 @@ namespace inPhoto.Tests
         [Fact]
         public void WithoutCameraTheWindowOpensInDemoModeWithTheCameraCommandsDisabled()
         {
+            AppRunner.Attach();
             using (AppRunner app = new AppRunner())
             {
                 Assert.Equal(AppInfo.ProductName + " - " + TxtRes.DemoMode, app.Ui(() => app.Form.Text));

@@ -1,3 +1,4 @@
+using System;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -8,14 +9,35 @@ namespace Mars.inPhoto.PS.Gui.Controls
     /// </summary>
     public class ProgressForm : Label
     {
+        private bool resizing;
+
         public ProgressForm()
         {
-            AutoSize = true;
             BorderStyle = BorderStyle.FixedSingle;
             BackColor = Color.White;
             ForeColor = Color.Black;
-            Padding = new Padding(16);
             Font = new Font(Font.FontFamily, 10f, FontStyle.Bold);
+            TextAlign = ContentAlignment.MiddleCenter;
+        }
+
+        /// <summary>
+        /// The message fits its text; the new size re-centres it (ProgressControl). Under Mono a
+        /// move made while the size is being set is undone when the message is shown, so
+        /// SizeChanged is raised once the size is set.
+        /// </summary>
+        protected override void OnTextChanged(EventArgs e)
+        {
+            base.OnTextChanged(e);
+            resizing = true;
+            Size = TextRenderer.MeasureText(Text, Font) + new Size(32, 32);
+            resizing = false;
+            OnSizeChanged(EventArgs.Empty);
+        }
+
+        protected override void OnSizeChanged(EventArgs e)
+        {
+            if (!resizing)
+                base.OnSizeChanged(e);
         }
     }
 }

@@ -1,7 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
 using Mars.Common.Exeptions;
 using Mars.inPhoto.PSShared;
+using Stubs.Camera;
 
 namespace Mars.inPhoto.PS3
 {
@@ -10,20 +13,81 @@ namespace Mars.inPhoto.PS3
     /// </summary>
     public class CameraController
     {
-        public event EventHandler NewCameraConnected;
+        /// <summary>
+        /// How long a newly plugged camera takes to be ready.
+        /// </summary>
+        private const int InitMilliseconds = 1000;
 
-        public event EventHandler NewCameraInit;
-
-        public event EventHandler NewOldCameraConnected;
-
-        public IEnumerable<AbstractCameraInfo> CameraList
+        public CameraController()
         {
-            get { return new AbstractCameraInfo[0]; }
+            CameraBus.Attached += CameraBusOnAttached;
+            CameraBus.Start();
         }
 
+        /// <summary>
+        /// A newly plugged camera is ready; raised off the UI thread.
+        /// </summary>
+        public event EventHandler NewCameraConnected;
+
+        /// <summary>
+        /// A newly plugged camera is initializing; raised off the UI thread.
+        /// </summary>
+        public event EventHandler NewCameraInit;
+
+        /// <summary>
+        /// An older model, which this program does not support, was plugged in.
+        /// </summary>
+        public event EventHandler NewOldCameraConnected;
+
+        /// <summary>
+        /// The supported cameras attached now.
+        /// </summary>
+        public IEnumerable<AbstractCameraInfo> CameraList
+        {
+            get { return CameraBus.Cameras.Where(c => !c.IsOldModel).Select(c => (AbstractCameraInfo)new PS3CameraInfo(c)).ToList(); }
+        }
+
+        private void CameraBusOnAttached(SimulatedCamera device)
+        {
+            if (device.IsOldModel)
+            {
+                NewOldCameraConnected?.Invoke(this, EventArgs.Empty);
+                return;
+            }
+            NewCameraInit?.Invoke(this, EventArgs.Empty);
+            Thread.Sleep(InitMilliseconds);
+            NewCameraConnected?.Invoke(this, EventArgs.Empty);
+        }
+
+        /// <summary>
+        /// Opens the camera; MarsException when it is no longer attached.
+        /// </summary>
         public static AbstractCamera GetCamera(AbstractCameraInfo cameraInfo)
         {
-            throw new MarsException("Cameras come with issue 3.");
+            PS3CameraInfo info = cameraInfo as PS3CameraInfo;
+            if (info == null || !info.Device.IsAttached)
+                throw new MarsException("The camera " + cameraInfo.Name + " is not attached.");
+            return new PS3Camera(info.Device);
+        }
+    }
+
+    public class PS3CameraInfo : AbstractCameraInfo
+    {
+        public PS3CameraInfo(SimulatedCamera device)
+        {
+            Device = device;
+        }
+
+        internal SimulatedCamera Device { get; private set; }
+
+        public override string InternalName
+        {
+            get { return Device.Id; }
+        }
+
+        public override string Name
+        {
+            get { return Device.Model; }
         }
     }
 }
