@@ -356,6 +356,8 @@ namespace Mars.inPhoto.PS.Gui {
 			{
 				cameraSettingsForm.Disposed -= CameraSettingsFormOnDisposed;
 				cameraSettingsForm.FormClosed -= CameraSettingsFormOnFormClosed;
+				// A closed form must not get the camera's events any more.
+				cameraSettingsForm.SetCamera(null);
 
 				Properties.Settings.Default.CameraControlsLocation = cameraSettingsForm.Location;
 			}
@@ -1406,6 +1408,10 @@ namespace Mars.inPhoto.PS.Gui {
 
 		private void MainForm_FormClosed(object sender, FormClosedEventArgs e)
 		{
+			// Runs while the child forms are still open, so the child-form flags saved reflect
+			// what was open at close time.
+			SaveSettings();
+
 			// необходимо остановить прокрутку кадров из камеры, чтобы передать обработку этим потоком в чужой сурфейс
 			// если эта строчка стоит в начале MainForm_FormClosing, то при ALt+F4 в консоли получается исключение
 			// наверное, делегаты уже освобождены
@@ -1425,10 +1431,6 @@ namespace Mars.inPhoto.PS.Gui {
 			catch
 			{
 			}
-
-			// Runs after the camera is gone, so the child-form flags saved reflect what was open
-			// at close time.
-			SaveSettings();
 
 			ProgressControl.DeInit();
 		}

@@ -46,21 +46,39 @@ namespace inPhoto.Tests
         }
 
         /// <summary>
-        /// Exactly these cameras attached, as "id" or "id kind".
+        /// Exactly these cameras attached, new, as "id" or "id kind".
         /// </summary>
         public static void Attach(params string[] cameras)
         {
             CameraBus.Start();
-            string[] ids = cameras.Select(c => c.Split(' ')[0]).ToArray();
-            foreach (SimulatedCamera camera in CameraBus.Cameras.Where(c => !ids.Contains(c.Id)))
+            SimulatedCamera[] old = CameraBus.Cameras;
+            foreach (SimulatedCamera camera in old)
                 Camera("unplug " + camera.Id);
-            foreach (string camera in cameras.Where(c => CameraBus.Cameras.All(a => a.Id != c.Split(' ')[0])))
+            foreach (string camera in cameras)
                 Camera("plug " + camera);
-            Wait(() => CameraBus.Cameras.Select(c => c.Id).OrderBy(id => id).SequenceEqual(ids.OrderBy(id => id)), "the cameras");
+            string[] ids = cameras.Select(c => c.Split(' ')[0]).OrderBy(id => id).ToArray();
+            Wait(() => !CameraBus.Cameras.Intersect(old).Any() && CameraBus.Cameras.Select(c => c.Id).OrderBy(id => id).SequenceEqual(ids), "the cameras");
+        }
+
+        public static SimulatedCamera Device(string id)
+        {
+            return CameraBus.Cameras.Single(c => c.Id == id);
+        }
+
+        /// <summary>
+        /// A private member, e.g. a form's control.
+        /// </summary>
+        public static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
         }
 
         public AppRunner(params string[] args)
         {
+            // A new start reads the settings as they were saved; no camera parameters stored from
+            // an earlier test.
+            Mars.inPhoto.PS.Gui.Properties.Settings.Default.Reload();
+            Mars.inPhoto.PS.Gui.Properties.Settings.Default.CPMeteringType = string.Empty;
             FormMain previous = Program.MainForm;
             MethodInfo main = typeof(Program).GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic);
             thread = new Thread(() => main.Invoke(null, new object[] { args }));
@@ -73,6 +91,17 @@ namespace inPhoto.Tests
         }
 
         public FormMain Form { get; private set; }
+
+        /// <summary>
+        /// The program started with the camera attached, once it is connected.
+        /// </summary>
+        public static AppRunner WithCamera(string camera = "cam1")
+        {
+            Attach(camera);
+            AppRunner app = new AppRunner();
+            Wait(() => app.Ui(() => app.Form.IsCameraConnected), "the camera");
+            return app;
+        }
 
         public static void Wait(Func<bool> condition, string what, int seconds = 20)
         {
@@ -100,7 +129,7 @@ namespace inPhoto.Tests
         /// </summary>
         public T Get<T>(string name)
         {
-            return (T)typeof(FormMain).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Form);
+            return Field<T>(Form, name);
         }
 
         public void Click(string menuItem)
@@ -110,10 +139,14 @@ namespace inPhoto.Tests
 
         public void Dispose()
         {
+            // Under Mono, a close while messages such as a new window's are pending leaves the
+            // message loop running.
+            if (thread.IsAlive && !Form.IsDisposed)
+                Ui(() => Application.DoEvents());
             if (thread.IsAlive && !Form.IsDisposed)
                 Click("mnuExit");
             if (!thread.Join(20000))
-                throw new TimeoutException("The program did not end.");
+                throw new TimeoutException("The program did not end: " + string.Join(", ", Application.OpenForms.Cast<Form>().Select(f => f.Name + " " + f.Visible)));
             // Nothing else detaches an ended program's camera controller from the bus.
             typeof(CameraBus).GetField("Attached", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
         }

@@ -43,18 +43,10 @@ namespace inPhoto.Tests
             return Captures().Except(before).Single();
         }
 
-        private static AppRunner StartWithCamera()
-        {
-            AppRunner.Attach("cam1");
-            AppRunner app = new AppRunner();
-            AppRunner.Wait(() => app.Ui(() => app.Form.IsCameraConnected), "the camera");
-            return app;
-        }
-
         [Fact]
         public void WithACameraTheLiveViewRunsAndTheStatusBarTellsOfIt()
         {
-            using (AppRunner app = StartWithCamera())
+            using (AppRunner app = AppRunner.WithCamera())
             {
                 Assert.Equal("Connected to Simulated Pro cam1", app.Ui(() => app.Get<ToolStripStatusLabel>("txtStatusbar").Text));
                 Assert.Equal(new Size(320, 240), LiveViewImageSize(app));
@@ -67,13 +59,13 @@ namespace inPhoto.Tests
         [Fact]
         public void RotationTurnsTheLiveViewAndIsThereAfterARestart()
         {
-            using (AppRunner app = StartWithCamera())
+            using (AppRunner app = AppRunner.WithCamera())
             {
                 app.Click("mnuRotationReset");
                 app.Ui(() => app.Get<CommandLink>("btnRotateRight").PerformClick());
                 AppRunner.Wait(() => LiveViewImageSize(app) == new Size(240, 320), "a turned frame");
             }
-            using (AppRunner app = StartWithCamera())
+            using (AppRunner app = AppRunner.WithCamera())
             {
                 AppRunner.Wait(() => LiveViewImageSize(app) == new Size(240, 320), "a turned frame after the restart");
                 app.Click("mnuRotateLeft");
@@ -84,7 +76,7 @@ namespace inPhoto.Tests
         [Fact]
         public void CaptureToFileSavesTheImageWithTheDemoText()
         {
-            using (AppRunner app = StartWithCamera())
+            using (AppRunner app = AppRunner.WithCamera())
             {
                 string[] before = Captures();
                 app.Ui(() => app.Get<CommandLink>("btnCaptureFile").PerformClick());
@@ -112,7 +104,7 @@ namespace inPhoto.Tests
             CoreSettings.Default.CloseOnCapture = true;
             try
             {
-                using (AppRunner app = StartWithCamera())
+                using (AppRunner app = AppRunner.WithCamera())
                 {
                     string[] before = Captures();
                     AppRunner.Camera("shoot cam1");

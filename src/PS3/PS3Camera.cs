@@ -68,10 +68,7 @@ namespace Mars.inPhoto.PS3
             get { return device.Id; }
         }
 
-        /// <summary>
-        /// The power as the camera reports it: a percentage, or -1 on DC power.
-        /// </summary>
-        public int BatteryLevel
+        public override int BatteryLevel
         {
             get { return device.Get(DeviceProperty.Battery) ?? 0; }
         }

@@ -61,6 +61,11 @@ namespace Mars.inPhoto.PSShared
 
         public bool ControlRecPause { get; set; }
 
+        /// <summary>
+        /// The power as the camera reports it: a percentage, or -1 on DC power.
+        /// </summary>
+        public abstract int BatteryLevel { get; }
+
         public abstract void Capture();
 
         /// <summary>

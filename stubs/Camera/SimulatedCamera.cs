@@ -51,7 +51,6 @@ namespace Stubs.Camera
         private readonly Dictionary<DeviceProperty, int> values = new Dictionary<DeviceProperty, int>();
         private readonly Dictionary<DeviceProperty, int[]> supported = new Dictionary<DeviceProperty, int[]>();
         private readonly DateTime plugged = DateTime.Now;
-        private float focus = 1;
 
         public SimulatedCamera(string id, string kind)
         {
@@ -109,6 +108,11 @@ namespace Stubs.Camera
 
         public bool IsAttached { get; internal set; }
 
+        /// <summary>
+        /// 1 when focused; less after a change, until AE/AF runs.
+        /// </summary>
+        public float Focus { get; private set; } = 1;
+
         public event EventHandler ShootButton;
 
         /// <summary>
@@ -146,19 +150,19 @@ namespace Stubs.Camera
         {
             bool valid = property == DeviceProperty.Zoom ? code >= 0 && code <= MaxZoom
                 : property == DeviceProperty.Battery || Supported(property).Contains(code);
-            if (!valid)
+            // The super macro zone is there in super macro mode (4) only.
+            if (!valid || property == DeviceProperty.FocusingZone && code == 3 && Get(DeviceProperty.ShootingMode) != 4)
                 return false;
             lock (values)
             {
                 values[property] = code;
-                if (property == DeviceProperty.ShootingMode && code == 4)
-                    values[DeviceProperty.FocusingZone] = 3;
-                else if (property == DeviceProperty.ShootingMode && values[DeviceProperty.FocusingZone] == 3)
+                if (property == DeviceProperty.ShootingMode && code != 4 && values[DeviceProperty.FocusingZone] == 3)
                     values[DeviceProperty.FocusingZone] = 1;
                 if (property == DeviceProperty.ShootingMode || property == DeviceProperty.FocusingZone || property == DeviceProperty.Zoom)
-                    focus = 0.4f;
+                    Focus = 0.4f;
             }
-            PropertiesChanged?.Invoke(this, EventArgs.Empty);
+            // Like the SDK, the camera tells of changes on a thread of its own.
+            ThreadPool.QueueUserWorkItem(state => PropertiesChanged?.Invoke(this, EventArgs.Empty));
             return true;
         }
 
@@ -168,7 +172,7 @@ namespace Stubs.Camera
         public void RunAeAf()
         {
             lock (values)
-                focus = 1;
+                Focus = 1;
         }
 
         public bool IsManualExposureMode
@@ -227,7 +231,7 @@ namespace Stubs.Camera
                 zoom = values[DeviceProperty.Zoom];
                 whiteBalance = values[DeviceProperty.WhiteBalance];
                 expComp = IsManualExposureMode && values.ContainsKey(DeviceProperty.ExpComp) ? values[DeviceProperty.ExpComp] - 2 : 0;
-                sharpness = focus;
+                sharpness = Focus;
             }
             Bitmap bitmap = new Bitmap(size.Width, size.Height, PixelFormat.Format32bppArgb);
             using (Graphics graphics = Graphics.FromImage(bitmap))
