@@ -887,7 +887,8 @@ namespace Mars.inPhoto.PS.Gui {
 			}
 
 			SetCamera((AbstractCameraInfo)selectedCamera);
-			UpdateInterface(true);
+			// A camera that could not be opened leaves the interface disabled.
+			UpdateInterface(camera != null);
 		}
 
 		/// <summary>

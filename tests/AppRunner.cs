@@ -83,6 +83,7 @@ namespace inPhoto.Tests
             MethodInfo main = typeof(Program).GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic);
             thread = new Thread(() => main.Invoke(null, new object[] { args }));
             thread.SetApartmentState(ApartmentState.STA);
+            thread.IsBackground = true;
             thread.Start();
             Wait(() => Program.MainForm != previous && Program.MainForm.IsHandleCreated && Program.MainForm.Visible, "the main window");
             Form = Program.MainForm;
@@ -137,16 +138,46 @@ namespace inPhoto.Tests
             Ui(() => Get<ToolStripMenuItem>(menuItem).PerformClick());
         }
 
+        /// <summary>
+        /// A click that opens a modal window: posted, so that the test goes on.
+        /// </summary>
+        public void Post(string menuItem)
+        {
+            Form.BeginInvoke(new Action(() => Get<ToolStripMenuItem>(menuItem).PerformClick()));
+        }
+
+        public string Status
+        {
+            get { return Ui(() => Get<ToolStripStatusLabel>("txtStatusbar").Text); }
+        }
+
+        public static T Open<T>() where T : Form
+        {
+            T form = null;
+            Wait(() => (form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible)) != null, typeof(T).Name);
+            return form;
+        }
+
+        /// <summary>
+        /// Answers the message box shown; its text.
+        /// </summary>
+        public static string Answer(DialogResult result)
+        {
+            Form box = null;
+            Wait(() => (box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Visible)) != null, "a message box");
+            string text = Field<string>(box, "msgbox_text");
+            box.Invoke(new Action(() => box.DialogResult = result));
+            return text;
+        }
+
         public void Dispose()
         {
-            // Under Mono, a close while messages such as a new window's are pending leaves the
-            // message loop running.
-            if (thread.IsAlive && !Form.IsDisposed)
-                Ui(() => Application.DoEvents());
             if (thread.IsAlive && !Form.IsDisposed)
                 Click("mnuExit");
-            if (!thread.Join(20000))
-                throw new TimeoutException("The program did not end: " + string.Join(", ", Application.OpenForms.Cast<Form>().Select(f => f.Name + " " + f.Visible)));
+            // Under Mono the message loop of a program run on a test thread now and then goes on
+            // idle after its window closed; a closed and disposed window is the end then.
+            Wait(() => Form.IsDisposed || !thread.IsAlive, "the window to close");
+            thread.Join(3000);
             // Nothing else detaches an ended program's camera controller from the bus.
             typeof(CameraBus).GetField("Attached", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
         }

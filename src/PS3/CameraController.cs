@@ -60,13 +60,13 @@ namespace Mars.inPhoto.PS3
         }
 
         /// <summary>
-        /// Opens the camera; MarsException when it is no longer attached.
+        /// Opens the camera; MarsException when it is no longer attached or another program holds it.
         /// </summary>
         public static AbstractCamera GetCamera(AbstractCameraInfo cameraInfo)
         {
             PS3CameraInfo info = cameraInfo as PS3CameraInfo;
-            if (info == null || !info.Device.IsAttached)
-                throw new MarsException("The camera " + cameraInfo.Name + " is not attached.");
+            if (info == null || !info.Device.IsAttached || info.Device.IsBusy)
+                throw new MarsException("The camera " + cameraInfo.Name + " can't be opened.");
             return new PS3Camera(info.Device);
         }
     }

@@ -1,7 +1,8 @@
 // Stand-in for the USB bus as the camera maker's SDK sees it: the simulated cameras attached to
 // this computer. They are driven by lines appended to a control file (INPHOTO_CAMERAS, by default
 // cameras.txt in the user's inPhoto data folder):
-//   plug ID [old|basic]    attach a camera (old: an unsupported older model; basic: no manual exposure)
+//   plug ID [old|basic|busy]  attach a camera (old: an unsupported older model; basic: no manual
+//                          exposure; busy: held by another program, it can't be opened)
 //   unplug ID              detach it
 //   dial ID MODE           turn its mode dial to a ShootingMode code (0 auto, 1 manual, 2 Av, 3 Tv, 4 super macro, ...)
 //   battery ID PERCENT|dc  its power

@@ -56,6 +56,7 @@ namespace Stubs.Camera
         {
             Id = id;
             IsOldModel = kind == "old";
+            IsBusy = kind == "busy";
             SupportsManualExposure = kind != "basic";
             Model = (IsOldModel ? "Simulated Old " : SupportsManualExposure ? "Simulated Pro " : "Simulated Basic ") + id;
             MaxZoom = SupportsManualExposure ? 12 : 4;
@@ -103,6 +104,11 @@ namespace Stubs.Camera
         public bool IsOldModel { get; private set; }
 
         public bool SupportsManualExposure { get; private set; }
+
+        /// <summary>
+        /// Held by another program: it can't be opened.
+        /// </summary>
+        public bool IsBusy { get; private set; }
 
         public int MaxZoom { get; private set; }
 
