@@ -6,6 +6,7 @@ using System.Runtime.InteropServices;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using Mars.Common.Tools;
 using Mars.inPhoto.Core.Processors;
 using Mars.inPhoto.PSShared;
 
@@ -80,13 +81,12 @@ namespace Mars.inPhoto.Core
                 {
                     Process(image, new TImageInfo { FrameSize = image.Size }, ProcessorMode.Capture);
                     if (mode == ApplicationMode.Twain)
-                        throw new NotImplementedException("Capture to TWAIN comes with issue 6.");
+                        return UnmanagedUtilities.TransferImage(image) && Delete(fileName);
                     string folder = CaptureFolder;
                     Directory.CreateDirectory(folder);
                     image.Save(Path.Combine(folder, string.Format("IMG_{0:yyyyMMdd_HHmmss_fff}.jpg", DateTime.Now)), ImageFormat.Jpeg);
                 }
-                File.Delete(fileName);
-                return true;
+                return Delete(fileName);
             }
             catch (Exception e) when (e is IOException || e is UnauthorizedAccessException || e is ExternalException)
             {
@@ -107,6 +107,12 @@ namespace Mars.inPhoto.Core
                     ? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyPictures), "inPhoto")
                     : folder;
             }
+        }
+
+        private static bool Delete(string fileName)
+        {
+            File.Delete(fileName);
+            return true;
         }
 
         private static Bitmap LoadBitmap(string fileName)
