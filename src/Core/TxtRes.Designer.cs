@@ -43,5 +43,47 @@ namespace Mars.inPhoto.Core {
                 return ResourceManager.GetString("DemoText", resourceCulture);
             }
         }
+        
+        public static string Password_Title {
+            get {
+                return ResourceManager.GetString("Password_Title", resourceCulture);
+            }
+        }
+        
+        public static string Password_Password {
+            get {
+                return ResourceManager.GetString("Password_Password", resourceCulture);
+            }
+        }
+        
+        public static string Password_Confirm {
+            get {
+                return ResourceManager.GetString("Password_Confirm", resourceCulture);
+            }
+        }
+        
+        public static string Password_Old {
+            get {
+                return ResourceManager.GetString("Password_Old", resourceCulture);
+            }
+        }
+        
+        public static string Password_Mismatch {
+            get {
+                return ResourceManager.GetString("Password_Mismatch", resourceCulture);
+            }
+        }
+        
+        public static string Password_Empty {
+            get {
+                return ResourceManager.GetString("Password_Empty", resourceCulture);
+            }
+        }
+        
+        public static string Password_WrongOld {
+            get {
+                return ResourceManager.GetString("Password_WrongOld", resourceCulture);
+            }
+        }
     }
 }
