@@ -5,9 +5,14 @@ namespace Mars.inPhoto.Core.FaceDetectionConfigure
 {
     public static class CommandLine
     {
+        public const string Switch = "/fdconfigure";
+
+        /// <summary>
+        /// The switch opens the face detector settings with the main window.
+        /// </summary>
         public static void ProcCommandLine(string[] args)
         {
-            // The face detector configure switch comes with issue 8.
+            Properties.Settings.Default.FaceDetectionHelper = args.Any(a => string.Equals(a, Switch, StringComparison.OrdinalIgnoreCase));
         }
     }
 }

@@ -1,13 +1,15 @@
-using System;
-using System.Windows.Forms;
+using Mars.inPhoto.Core.Options;
 
 namespace Mars.inPhoto.Core.FaceDetectionConfigure
 {
-    public class FaceDetectorConfigure : Form
+    /// <summary>
+    /// The face detector settings on their own, beside the main window.
+    /// </summary>
+    public class FaceDetectorConfigure : OptionsForm
     {
-        public FaceDetectorConfigure()
+        public FaceDetectorConfigure() : base(OptionPage.Processing)
         {
-            throw new NotImplementedException("The face detector settings come with issue 8.");
+            Text = "Face detector";
         }
     }
 }
