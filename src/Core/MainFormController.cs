@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Net;
 using System.Windows.Forms;
 using Mars.Common.Controls;
 using Mars.inPhoto.Core.Interfaces;
@@ -88,11 +89,29 @@ namespace Mars.inPhoto.Core
             }
         }
 
+        /// <summary>
+        /// Asks the update server (Core setting UpdateUrl) for the newest version and offers a
+        /// newer one; silent, it says nothing else.
+        /// </summary>
         public void CheckUpdate(bool silent)
         {
-            if (silent)
+            string newest;
+            try
+            {
+                using (WebClient client = new WebClient())
+                    newest = client.DownloadString(Properties.Settings.Default.UpdateUrl).Trim();
+            }
+            catch (WebException e)
+            {
+                if (!silent)
+                    MessageBox.Show(string.Format(TxtRes.Update_Failed, e.Message), AppInfo.ProductName);
                 return;
-            throw new NotImplementedException("Help > Check for updates comes with issue 9.");
+            }
+            Version latest;
+            if (Version.TryParse(newest, out latest) && latest > new Version(AppInfo.Version))
+                MessageBox.Show(string.Format(TxtRes.Update_Newer, AppInfo.ProductName, latest, AppInfo.Version), AppInfo.ProductName);
+            else if (!silent)
+                MessageBox.Show(string.Format(TxtRes.Update_Newest, AppInfo.ProductName), AppInfo.ProductName);
         }
 
         public void SubscribeToVoiceEvents()

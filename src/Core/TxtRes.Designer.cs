@@ -85,5 +85,29 @@ namespace Mars.inPhoto.Core {
                 return ResourceManager.GetString("Password_WrongOld", resourceCulture);
             }
         }
+        
+        public static string Update_Newer {
+            get {
+                return ResourceManager.GetString("Update_Newer", resourceCulture);
+            }
+        }
+        
+        public static string Update_Newest {
+            get {
+                return ResourceManager.GetString("Update_Newest", resourceCulture);
+            }
+        }
+        
+        public static string Update_Failed {
+            get {
+                return ResourceManager.GetString("Update_Failed", resourceCulture);
+            }
+        }
+        
+        public static string About_Version {
+            get {
+                return ResourceManager.GetString("About_Version", resourceCulture);
+            }
+        }
     }
 }

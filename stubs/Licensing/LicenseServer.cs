@@ -8,5 +8,10 @@ namespace Stubs.Licensing
         {
             return false;
         }
+
+        public static bool Activate(int appCode)
+        {
+            return false;
+        }
     }
 }

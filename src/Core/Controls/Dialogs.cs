@@ -88,11 +88,29 @@ namespace Mars.inPhoto.Core.Controls
         }
     }
 
+    /// <summary>
+    /// The product's name, version and licence state.
+    /// </summary>
     public class AboutForm : Form
     {
+        private readonly Label lblAbout = new Label { Dock = DockStyle.Fill, TextAlign = ContentAlignment.MiddleCenter };
+
         public AboutForm()
         {
-            throw new NotImplementedException("Help > About comes with issue 9.");
+            Text = AppInfo.ProductName;
+            FormBorderStyle = FormBorderStyle.FixedDialog;
+            MinimizeBox = false;
+            MaximizeBox = false;
+            ShowInTaskbar = false;
+            StartPosition = FormStartPosition.CenterParent;
+            ClientSize = new Size(300, 130);
+            lblAbout.Text = AppInfo.ProductName + Environment.NewLine + string.Format(TxtRes.About_Version, AppInfo.Version)
+                + (Protection.ProtectionStatus.DemoMode ? Environment.NewLine + TxtRes.DemoMode : string.Empty);
+            Button btnOk = new Button { Text = "OK", DialogResult = DialogResult.OK, Dock = DockStyle.Bottom };
+            Controls.Add(lblAbout);
+            Controls.Add(btnOk);
+            AcceptButton = btnOk;
+            CancelButton = btnOk;
         }
     }
 }

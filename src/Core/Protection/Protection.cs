@@ -28,9 +28,12 @@ namespace Mars.inPhoto.Core.Protection
                 ProtectionStatus.DemoMode = false;
         }
 
+        /// <summary>
+        /// Activates this program at the licence server.
+        /// </summary>
         public static ExitCode StartActivationService()
         {
-            throw new NotImplementedException("The activation service comes with issue 9.");
+            return LicenseServer.Activate(ProtectionStatus.AppCode) ? ExitCode.Success : ExitCode.Refused;
         }
     }
 
