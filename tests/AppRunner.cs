@@ -29,6 +29,8 @@ namespace inPhoto.Tests
             ControlFile = Path.Combine(folder, "cameras.txt");
             File.WriteAllText(ControlFile, string.Empty);
             Environment.SetEnvironmentVariable("INPHOTO_CAMERAS", ControlFile);
+            VoiceFile = Path.Combine(folder, "voice.txt");
+            Environment.SetEnvironmentVariable("INPHOTO_VOICE", VoiceFile);
             CaptureFolder = Path.Combine(folder, "captures");
             Mars.inPhoto.Core.Properties.Settings.Default.CaptureFolder = CaptureFolder;
         }
@@ -36,6 +38,8 @@ namespace inPhoto.Tests
         public static string ControlFile { get; private set; }
 
         public static string CaptureFolder { get; private set; }
+
+        public static string VoiceFile { get; private set; }
 
         /// <summary>
         /// A line for the stand-in cameras, e.g. "shoot cam1".
@@ -178,8 +182,9 @@ namespace inPhoto.Tests
             // idle after its window closed; a closed and disposed window is the end then.
             Wait(() => Form.IsDisposed || !thread.IsAlive, "the window to close");
             thread.Join(3000);
-            // Nothing else detaches an ended program's camera controller from the bus.
+            // Nothing else detaches an ended program's camera controller and voice commands.
             typeof(CameraBus).GetField("Attached", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+            typeof(Stubs.Speech.SpeechEngine).GetField("Recognized", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
         }
     }
 }

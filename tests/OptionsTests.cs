@@ -43,7 +43,7 @@ namespace inPhoto.Tests
                     Assert.False(CoreSettings.Default.HideToTray);
 
                     form = Open(app, "mnuOptions");
-                    Assert.Equal(new[] { "General", "Processing", "Capture to file" }, form.Invoke(new Func<string[]>(() => AppRunner.Field<TabControl>(form, "tabs").TabPages.Cast<TabPage>().Select(p => p.Text).ToArray())));
+                    Assert.Equal(new[] { "General", "Processing", "Capture to file", "Voice" }, form.Invoke(new Func<string[]>(() => AppRunner.Field<TabControl>(form, "tabs").TabPages.Cast<TabPage>().Select(p => p.Text).ToArray())));
                     form.Invoke(new Action(() =>
                     {
                         AppRunner.Field<TextBox>(form, "txtCaptureFolder").Text = folder;

@@ -2,9 +2,12 @@ using System;
 using System.Drawing;
 using System.Net;
 using System.Windows.Forms;
+using Mars.Common;
 using Mars.Common.Controls;
 using Mars.inPhoto.Core.Interfaces;
 using Mars.inPhoto.Core.Options;
+using Mars.inPhoto.Voice;
+using Stubs.Speech;
 
 namespace Mars.inPhoto.Core
 {
@@ -114,9 +117,27 @@ namespace Mars.inPhoto.Core
                 MessageBox.Show(string.Format(TxtRes.Update_Newest, AppInfo.ProductName), AppInfo.ProductName);
         }
 
+        /// <summary>
+        /// Voice commands, while the Core setting VoiceEnabled is on: "capture" counts down, then
+        /// captures to TWAIN when that is enabled, else to a file; "focus" runs Update AE/AF.
+        /// </summary>
         public void SubscribeToVoiceEvents()
         {
-            // Voice commands come with issue 10.
+            Control form = (Control)mainForm;
+            SpeechEngine.Recognized += phrase => form.SafeInvoke(() => OnPhrase(phrase));
+            SpeechEngine.Start(new[] { "capture", "focus" });
+        }
+
+        private void OnPhrase(string phrase)
+        {
+            if (!Properties.Settings.Default.VoiceEnabled)
+                return;
+            if (phrase == "focus" && mainForm.IsUpdateAeAfEnabled)
+                mainForm.UpdateAeAf();
+            if (phrase != "capture" || !(mainForm.IsCaptureToTwainEnabled || mainForm.IsCaptureToFileEnabled))
+                return;
+            ApplicationMode mode = mainForm.IsCaptureToTwainEnabled ? ApplicationMode.Twain : ApplicationMode.Standalone;
+            Countdown.Start(Properties.Settings.Default.VoiceCountdown, () => CaptureImage(mode));
         }
     }
 }

@@ -34,6 +34,8 @@ namespace Mars.inPhoto.Core.Options
         private readonly CheckBox chkFaceTracking = new CheckBox { Text = "Face tracking", AutoSize = true };
         private readonly NumericUpDown numTrackingSpeed = new NumericUpDown { Minimum = 1, Maximum = 10 };
         private readonly TextBox txtCaptureFolder = new TextBox { Width = 260 };
+        private readonly CheckBox chkVoice = new CheckBox { Text = "Voice commands (capture, focus)", AutoSize = true };
+        private readonly NumericUpDown numCountdown = new NumericUpDown { Minimum = 0, Maximum = 10 };
 
         public OptionsForm(OptionPage pages)
         {
@@ -51,6 +53,8 @@ namespace Mars.inPhoto.Core.Options
                 AddPage("Processing", chkImageProcessing, chkFaceDetection, chkFaceTracking, new Label { Text = "Face tracking speed", AutoSize = true }, numTrackingSpeed);
             if ((pages & OptionPage.CaptureToFile) != 0)
                 AddPage("Capture to file", new Label { Text = "Capture folder (empty: the pictures folder)", AutoSize = true }, txtCaptureFolder);
+            if ((pages & OptionPage.VoiceSettings) != 0)
+                AddPage("Voice", chkVoice, new Label { Text = "Countdown before a capture, seconds", AutoSize = true }, numCountdown);
 
             Button btnOk = new Button { Text = "OK", DialogResult = DialogResult.OK };
             Button btnCancel = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel };
@@ -74,6 +78,8 @@ namespace Mars.inPhoto.Core.Options
             chkFaceTracking.Checked = settings.EnableFaceTracking;
             numTrackingSpeed.Value = Math.Max(1, Math.Min(10, settings.FaceTrackingSpeed));
             txtCaptureFolder.Text = settings.CaptureFolder;
+            chkVoice.Checked = settings.VoiceEnabled;
+            numCountdown.Value = Math.Max(0, Math.Min(10, settings.VoiceCountdown));
         }
 
         private void AddPage(string text, params Control[] controls)
@@ -103,6 +109,8 @@ namespace Mars.inPhoto.Core.Options
             settings.EnableFaceTracking = chkFaceTracking.Checked;
             settings.FaceTrackingSpeed = (int)numTrackingSpeed.Value;
             settings.CaptureFolder = txtCaptureFolder.Text.Trim();
+            settings.VoiceEnabled = chkVoice.Checked;
+            settings.VoiceCountdown = (int)numCountdown.Value;
         }
     }
 }

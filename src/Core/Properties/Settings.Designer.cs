@@ -145,6 +145,28 @@ namespace Mars.inPhoto.Core.Properties {
                 this["UpdateUrl"] = value;
             }
         }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("False")]
+        public bool VoiceEnabled {
+            get {
+                return ((bool)(this["VoiceEnabled"]));
+            }
+            set {
+                this["VoiceEnabled"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("3")]
+        public int VoiceCountdown {
+            get {
+                return ((int)(this["VoiceCountdown"]));
+            }
+            set {
+                this["VoiceCountdown"] = value;
+            }
+        }
     }
 }
 
