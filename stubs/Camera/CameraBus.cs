@@ -22,7 +22,7 @@ namespace Stubs.Camera
     {
         private static readonly List<SimulatedCamera> cameras = new List<SimulatedCamera>();
         private static Timer timer;
-        private static long offset;
+        private static readonly AppendedLines controlLines = new AppendedLines();
 
         public static string ControlFile
         {
@@ -56,7 +56,7 @@ namespace Stubs.Camera
             {
                 if (timer != null)
                     return;
-                foreach (string line in ReadNewLines())
+                foreach (string line in controlLines.Read(ControlFile))
                     Execute(line, true);
                 timer = new Timer(state => Poll(), null, 200, 200);
             }
@@ -66,25 +66,9 @@ namespace Stubs.Camera
         {
             string[] lines;
             lock (cameras)
-                lines = ReadNewLines();
+                lines = controlLines.Read(ControlFile);
             foreach (string line in lines)
                 Execute(line, false);
-        }
-
-        private static string[] ReadNewLines()
-        {
-            if (!File.Exists(ControlFile))
-                return new string[0];
-            using (FileStream stream = new FileStream(ControlFile, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
-            {
-                if (stream.Length < offset)
-                    offset = 0;
-                stream.Seek(offset, SeekOrigin.Begin);
-                string text = new StreamReader(stream).ReadToEnd();
-                int end = text.LastIndexOf('\n') + 1;
-                offset += System.Text.Encoding.UTF8.GetByteCount(text.Substring(0, end));
-                return text.Substring(0, end).Split('\n').Select(l => l.Trim()).Where(l => l.Length > 0).ToArray();
-            }
         }
 
         private static void Execute(string line, bool replay)

@@ -13,7 +13,7 @@ namespace Stubs.Speech
     {
         private static string[] grammar = new string[0];
         private static Timer timer;
-        private static long offset;
+        private static readonly AppendedLines phraseLines = new AppendedLines();
 
         /// <summary>
         /// A phrase of the grammar was recognised; raised on the engine's thread.
@@ -34,25 +34,13 @@ namespace Stubs.Speech
             grammar = phrases;
             if (timer != null)
                 return;
-            offset = File.Exists(PhraseFile) ? new FileInfo(PhraseFile).Length : 0;
+            phraseLines.SkipExisting(PhraseFile);
             timer = new Timer(state => Listen(), null, 200, 200);
         }
 
         private static void Listen()
         {
-            if (!File.Exists(PhraseFile))
-                return;
-            string text;
-            using (FileStream stream = new FileStream(PhraseFile, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
-            {
-                if (stream.Length < offset)
-                    offset = 0;
-                stream.Seek(offset, SeekOrigin.Begin);
-                text = new StreamReader(stream).ReadToEnd();
-            }
-            int end = text.LastIndexOf('\n') + 1;
-            offset += System.Text.Encoding.UTF8.GetByteCount(text.Substring(0, end));
-            foreach (string phrase in text.Substring(0, end).Split('\n').Select(l => l.Trim().ToLowerInvariant()).Where(grammar.Contains))
+            foreach (string phrase in phraseLines.Read(PhraseFile).Select(l => l.ToLowerInvariant()).Where(grammar.Contains))
                 Recognized?.Invoke(phrase);
         }
     }
