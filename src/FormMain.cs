@@ -488,6 +488,8 @@ namespace Mars.inPhoto.PS.Gui {
 		{
 			// ReconnectToOldCamera(true) prefers LastCamera when several cameras are present.
 			DisposeCamera();
+			// Cleared so that SetCamera opens the released camera again.
+			camera = null;
 			ReconnectToOldCamera(true);
 		}
 

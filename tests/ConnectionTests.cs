@@ -1,3 +1,5 @@
+using System.Drawing;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Mars.Common.Controls;
@@ -34,8 +36,17 @@ namespace inPhoto.Tests
                 Select(app, "cam2", DialogResult.OK);
                 AppRunner.Wait(() => app.Status == "Connected to Simulated Pro cam2", "the chosen camera");
                 Select(app, "cam1", DialogResult.Cancel);
+                app.Click("mnuCameraSettings");
+                app.Click("mnuCameraInfo");
+                Form settings = app.Ui(() => app.Get<Form>("cameraSettingsForm"));
                 app.Click("mnuReconnect");
                 Assert.Equal("Connected to Simulated Pro cam2", app.Status);
+                Assert.True(app.Ui(() => app.Get<Form>("cameraSettingsForm") != settings && app.Get<Form>("cameraSettingsForm") != null && app.Get<Form>("cameraInfoForm") != null));
+                Image frame = app.Ui(() => app.Get<LiveViewSurface>("liveViewSurface").Image);
+                AppRunner.Wait(() => app.Ui(() => app.Get<LiveViewSurface>("liveViewSurface").Image) != frame, "the live view again");
+                int captures = Directory.Exists(AppRunner.CaptureFolder) ? Directory.GetFiles(AppRunner.CaptureFolder).Length : 0;
+                AppRunner.Camera("shoot cam2");
+                AppRunner.Wait(() => Directory.Exists(AppRunner.CaptureFolder) && Directory.GetFiles(AppRunner.CaptureFolder).Length > captures, "a capture by the shoot button");
             }
         }
 
