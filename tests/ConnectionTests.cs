@@ -1,9 +1,12 @@
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
+using Mars.Common;
 using Mars.Common.Controls;
 using Mars.inPhoto.PS.Gui;
+using Stubs.Camera;
 using Xunit;
 using GuiSettings = Mars.inPhoto.PS.Gui.Properties.Settings;
 using Res = Mars.inPhoto.PS.Gui.Properties.Resources;
@@ -44,6 +47,8 @@ namespace inPhoto.Tests
                 Assert.True(app.Ui(() => app.Get<Form>("cameraSettingsForm") != settings && app.Get<Form>("cameraSettingsForm") != null && app.Get<Form>("cameraInfoForm") != null));
                 Image frame = app.Ui(() => app.Get<LiveViewSurface>("liveViewSurface").Image);
                 AppRunner.Wait(() => app.Ui(() => app.Get<LiveViewSurface>("liveViewSurface").Image) != frame, "the live view again");
+                app.Click("mnuCameraSettings");
+                app.Click("mnuCameraInfo");
                 int captures = Directory.Exists(AppRunner.CaptureFolder) ? Directory.GetFiles(AppRunner.CaptureFolder).Length : 0;
                 AppRunner.Camera("shoot cam2");
                 AppRunner.Wait(() => Directory.Exists(AppRunner.CaptureFolder) && Directory.GetFiles(AppRunner.CaptureFolder).Length > captures, "a capture by the shoot button");
@@ -96,6 +101,46 @@ namespace inPhoto.Tests
                 AppRunner.Wait(() => app.Ui(() => app.Get<Form>("cameraSettingsForm") != null && app.Get<Form>("cameraInfoForm") != null), "the windows again");
                 app.Click("mnuCameraSettings");
                 app.Click("mnuCameraInfo");
+            }
+        }
+
+        [Fact]
+        public void LosingTheCameraOverAndOverWithBothWindowsOpenKeepsTheProgramRunning()
+        {
+            // The camera keeps telling of its battery, also while it is being lost.
+            bool done = false;
+            new Thread(() =>
+            {
+                for (int level = 0; !Volatile.Read(ref done); level = (level + 1) % 100, Thread.Sleep(1))
+                    foreach (SimulatedCamera device in CameraBus.Cameras)
+                        device.Set(DeviceProperty.Battery, level);
+            }) { IsBackground = true }.Start();
+            try
+            {
+                using (AppRunner app = AppRunner.WithCamera())
+                {
+                    app.Click("mnuCameraSettings");
+                    app.Click("mnuCameraInfo");
+                    for (int i = 0; i < 100; i++)
+                    {
+                        AppRunner.Camera("unplug cam1");
+                        AppRunner.Wait(() => app.Status == Res.Main_NoCameraToolTip, "the no-camera text");
+                        AppRunner.Camera("plug cam1");
+                        AppRunner.Wait(() => CameraBus.Cameras.Length == 1, "the camera plugged");
+                        // Sooner than the plugged camera's own connect, a second later.
+                        app.Click("mnuReconnect");
+                        Assert.True(app.Ui(() => app.Form.IsCameraConnected && app.Get<Form>("cameraSettingsForm") != null && app.Get<Form>("cameraInfoForm") != null));
+                    }
+                    Assert.DoesNotContain(app.Ui(() => Application.OpenForms.Cast<Form>().ToArray()), f => f is ErrorReportDialog);
+                    Image frame = app.Ui(() => app.Get<LiveViewSurface>("liveViewSurface").Image);
+                    AppRunner.Wait(() => app.Ui(() => app.Get<LiveViewSurface>("liveViewSurface").Image) != frame, "the live view again");
+                    app.Click("mnuCameraSettings");
+                    app.Click("mnuCameraInfo");
+                }
+            }
+            finally
+            {
+                Volatile.Write(ref done, true);
             }
         }
 

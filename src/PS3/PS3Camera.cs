@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Threading;
+using System.Windows.Forms;
+using Timer = System.Threading.Timer;
 using Mars.inPhoto.PSShared;
 using Stubs.Camera;
 
@@ -33,6 +35,11 @@ namespace Mars.inPhoto.PS3
 
         private readonly SimulatedCamera device;
         private readonly Timer liveView;
+        /// <summary>
+        /// Delivers the device's events through the message loop of the thread that opened the
+        /// camera, as the camera SDK does; none after Dispose.
+        /// </summary>
+        private readonly Control messages = new Control();
         private readonly object syncRoot = new object();
         private bool frozen;
         private bool disposed;
@@ -55,6 +62,7 @@ namespace Mars.inPhoto.PS3
             device.PropertiesChanged += DeviceOnPropertiesChanged;
             device.Failed += DeviceOnFailed;
             device.Detached += DeviceOnDetached;
+            messages.CreateControl();
             liveView = new Timer(state => SendFrame(), null, 0, 100);
         }
 
@@ -143,6 +151,7 @@ namespace Mars.inPhoto.PS3
                     return;
                 disposed = true;
                 liveView.Dispose();
+                messages.Dispose();
             }
             device.ShootButton -= DeviceOnShootButton;
             device.PropertiesChanged -= DeviceOnPropertiesChanged;
@@ -150,27 +159,40 @@ namespace Mars.inPhoto.PS3
             device.Detached -= DeviceOnDetached;
         }
 
+        private void Deliver(Action action)
+        {
+            lock (syncRoot)
+            {
+                if (!disposed)
+                    messages.BeginInvoke(new Action(() =>
+                    {
+                        if (!disposed)
+                            action();
+                    }));
+            }
+        }
+
         private void DeviceOnShootButton(object sender, EventArgs e)
         {
-            OnShootButtonPressed();
+            Deliver(OnShootButtonPressed);
         }
 
         private void DeviceOnPropertiesChanged(object sender, EventArgs e)
         {
             ReadValues();
-            parametersData.RaisePropertyChangedByCamera();
+            Deliver(parametersData.RaisePropertyChangedByCamera);
         }
 
         private void DeviceOnFailed(DeviceError error)
         {
             CameraError = error == DeviceError.WrongMode ? CAMERA_ERROR.INCORRECT_MODE
                 : error == DeviceError.DiskFull ? CAMERA_ERROR.NO_FREE_DISK_SPACE : CAMERA_ERROR.FATAL_ERROR;
-            Lost();
+            Deliver(Lost);
         }
 
         private void DeviceOnDetached(object sender, EventArgs e)
         {
-            Lost();
+            Deliver(Lost);
         }
 
         /// <summary>
