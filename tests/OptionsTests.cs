@@ -1,8 +1,10 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using System.Xml.Linq;
 using Mars.inPhoto.Core;
 using Mars.inPhoto.Core.FaceDetectionConfigure;
 using Mars.inPhoto.Core.Options;
@@ -98,19 +100,35 @@ namespace inPhoto.Tests
         }
 
         [Fact]
-        public void TheResetSwitchResetsTheSettingsAndEndsWithoutAWindow()
+        public void TheResetSwitchPutsTheSavedSettingsBackToTheirDefaultsAndEndsWithoutAWindow()
         {
-            GuiSettings.Default.ControlRecPause = true;
-            GuiSettings.Default.Save();
-            CoreSettings.Default.CloseOnCapture = true;
-            FormMain before = Program.MainForm;
-            typeof(Program).GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { new[] { "/RESET" } });
-            Assert.Same(before, Program.MainForm);
-            GuiSettings.Default.Reload();
-            CoreSettings.Default.Reload();
-            Assert.False(GuiSettings.Default.ControlRecPause);
-            Assert.False(CoreSettings.Default.CloseOnCapture);
-            CoreSettings.Default.CaptureFolder = AppRunner.CaptureFolder;
+            // The program as a user starts it, with settings of its own.
+            string home = Path.Combine(Path.GetTempPath(), "inPhoto.Home." + Guid.NewGuid().ToString("N"));
+            Func<string> reset = () =>
+            {
+                ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "inPhoto.exe") + "\" /RESET") { UseShellExecute = false, RedirectStandardOutput = true };
+                start.EnvironmentVariables["HOME"] = home;
+                start.EnvironmentVariables.Remove("XDG_DATA_HOME");
+                start.EnvironmentVariables.Remove("XDG_CONFIG_HOME");
+                using (Process process = Process.Start(start))
+                {
+                    string output = process.StandardOutput.ReadToEnd();
+                    Assert.True(process.WaitForExit(60000));
+                    Assert.Equal(0, process.ExitCode);
+                    return output;
+                }
+            };
+            Assert.Contains(Res.Options_ResetDefault, reset());
+            string file = Directory.GetFiles(home, "user.config", SearchOption.AllDirectories).Single();
+            XDocument config = XDocument.Load(file);
+            Func<string, XElement> value = name => config.Descendants("setting").Single(s => (string)s.Attribute("name") == name).Element("value");
+            value("ControlRecPause").Value = "True";
+            value("CaptureFolder").Value = home;
+            config.Save(file);
+            reset();
+            config = XDocument.Load(file);
+            Assert.Equal("False", value("ControlRecPause").Value);
+            Assert.NotEqual(home, value("CaptureFolder").Value);
             Assert.False(ResetOptions.Reset(new[] { "reset" }, () => throw new InvalidOperationException()));
         }
     }
