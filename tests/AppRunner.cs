@@ -4,6 +4,7 @@ using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using Mars.Common;
 using Mars.inPhoto.PS.Gui;
 using Stubs.Camera;
 using Xunit;
@@ -155,10 +156,28 @@ namespace inPhoto.Tests
             get { return Ui(() => Get<ToolStripStatusLabel>("txtStatusbar").Text); }
         }
 
+        /// <summary>
+        /// The open windows, which the program's thread opens and closes meanwhile.
+        /// </summary>
+        public static Form[] OpenForms()
+        {
+            while (true)
+            {
+                try
+                {
+                    return Application.OpenForms.Cast<Form>().ToArray();
+                }
+                catch (InvalidOperationException)
+                {
+                    // Changed while it was read; read again.
+                }
+            }
+        }
+
         public static T Open<T>() where T : Form
         {
             T form = null;
-            Wait(() => (form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible)) != null, typeof(T).Name);
+            Wait(() => (form = OpenForms().OfType<T>().FirstOrDefault(f => f.Visible)) != null, typeof(T).Name);
             return form;
         }
 
@@ -168,7 +187,7 @@ namespace inPhoto.Tests
         public static string Answer(DialogResult result)
         {
             Form box = null;
-            Wait(() => (box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Visible)) != null, "a message box");
+            Wait(() => (box = OpenForms().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Visible)) != null, "a message box");
             string text = Field<string>(box, "msgbox_text");
             box.Invoke(new Action(() => box.DialogResult = result));
             return text;
@@ -182,9 +201,11 @@ namespace inPhoto.Tests
             // idle after its window closed; a closed and disposed window is the end then.
             Wait(() => Form.IsDisposed || !thread.IsAlive, "the window to close");
             thread.Join(3000);
-            // Nothing else detaches an ended program's camera controller and voice commands.
+            // Nothing else detaches an ended program's camera controller, voice commands and, when its
+            // loop went on idle, its exception handlers.
             typeof(CameraBus).GetField("Attached", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
             typeof(Stubs.Speech.SpeechEngine).GetField("Recognized", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+            UnhandledExceptionsHandler.Stop();
         }
     }
 }

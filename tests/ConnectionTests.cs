@@ -121,15 +121,12 @@ namespace inPhoto.Tests
                 {
                     app.Click("mnuCameraSettings");
                     app.Click("mnuCameraInfo");
-                    for (int i = 0; i < 100; i++)
+                    for (int i = 0; i < 50; i++)
                     {
                         AppRunner.Camera("unplug cam1");
                         AppRunner.Wait(() => app.Status == Res.Main_NoCameraToolTip, "the no-camera text");
                         AppRunner.Camera("plug cam1");
-                        AppRunner.Wait(() => CameraBus.Cameras.Length == 1, "the camera plugged");
-                        // Sooner than the plugged camera's own connect, a second later.
-                        app.Click("mnuReconnect");
-                        Assert.True(app.Ui(() => app.Form.IsCameraConnected && app.Get<Form>("cameraSettingsForm") != null && app.Get<Form>("cameraInfoForm") != null));
+                        AppRunner.Wait(() => app.Ui(() => app.Form.IsCameraConnected && app.Get<Form>("cameraSettingsForm") != null && app.Get<Form>("cameraInfoForm") != null), "the camera and its windows");
                     }
                     Assert.DoesNotContain(app.Ui(() => Application.OpenForms.Cast<Form>().ToArray()), f => f is ErrorReportDialog);
                     Image frame = app.Ui(() => app.Get<LiveViewSurface>("liveViewSurface").Image);

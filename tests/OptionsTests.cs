@@ -93,7 +93,7 @@ namespace inPhoto.Tests
             using (new AppRunner(CommandLine.Switch))
             {
                 Press(AppRunner.Open<FaceDetectorConfigure>(), DialogResult.OK);
-                AppRunner.Wait(() => !Application.OpenForms.OfType<FaceDetectorConfigure>().Any(), "the settings to close");
+                AppRunner.Wait(() => !AppRunner.OpenForms().OfType<FaceDetectorConfigure>().Any(), "the settings to close");
             }
             CommandLine.ProcCommandLine(new[] { "/other" });
             Assert.False(CoreSettings.Default.FaceDetectionHelper);

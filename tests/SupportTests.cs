@@ -147,7 +147,7 @@ namespace inPhoto.Tests
                     version = "99.0";
                     app.Post("miCheckForUpdates");
                     Assert.Contains("99.0 is available", AppRunner.Answer(DialogResult.OK));
-                    Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), f => f.GetType().Name == "MessageBoxForm");
+                    Assert.DoesNotContain(AppRunner.OpenForms(), f => f.GetType().Name == "MessageBoxForm");
                 }
             }
             finally

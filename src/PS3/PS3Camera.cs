@@ -58,11 +58,14 @@ namespace Mars.inPhoto.PS3
             parametersData.List(ParametersData.ParametersId.RedEyeLamp_Settings).SetSupported(device.Supported(DeviceProperty.RedEyeLamp));
             ReadValues();
 
+            messages.CreateControl();
             device.ShootButton += DeviceOnShootButton;
             device.PropertiesChanged += DeviceOnPropertiesChanged;
             device.Failed += DeviceOnFailed;
             device.Detached += DeviceOnDetached;
-            messages.CreateControl();
+            // Unplugged between the caller's check and the subscription above: lost at once.
+            if (!device.IsAttached)
+                Deliver(Lost);
             liveView = new Timer(state => SendFrame(), null, 0, 100);
         }
 

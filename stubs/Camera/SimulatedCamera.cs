@@ -254,9 +254,6 @@ namespace Stubs.Camera
                     graphics.FillEllipse(ball, x - 20, -20, 40, 40);
                 using (Pen pen = new Pen(Color.DarkSlateGray, 3 * sharpness))
                     graphics.DrawRectangle(pen, -60, -45, 120, 90);
-                graphics.ResetTransform();
-                using (Font font = new Font(FontFamily.GenericSansSerif, size.Height / 20f, GraphicsUnit.Pixel))
-                    graphics.DrawString(Model + "  zoom " + zoom, font, Brushes.Black, 4, 4);
             }
             return bitmap;
         }
