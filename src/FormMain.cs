@@ -920,6 +920,8 @@ namespace Mars.inPhoto.PS.Gui {
 				if (camera != null)
 				{
 					DisposeCamera();
+					// Cleared so that a camera that can't be opened leaves no released one behind.
+					camera = null;
 				}
 
 				camera = CameraController.GetCamera(cameraInfo);

@@ -171,6 +171,23 @@ namespace inPhoto.Tests
                 Assert.Equal(Res.Main_NoCameraToolTip, app.Status);
                 Assert.False(app.Ui(() => app.Form.IsCaptureToFileEnabled || app.Get<CommandLink>("btnCameraSettings").Enabled));
                 Assert.False(app.Ui(() => app.Get<Control>("liveViewSurface").Controls[0].Visible));
+
+                // A plugged camera connects the first in the list, the busy one again.
+                AppRunner.Camera("plug cam1");
+                AppRunner.Wait(() => app.Status == Res.Main_NewCameraInit, "the new camera text");
+                AppRunner.Wait(() => app.Status == Res.Main_NoCameraToolTip, "the busy camera to fail again");
+                GuiSettings.Default.LastCamera = "cam1";
+                app.Click("mnuReconnect");
+                Assert.Equal("Connected to Simulated Pro cam1", app.Status);
+
+                // Chosen while another camera is connected, that one is released all the same.
+                Select(app, "cam4", DialogResult.OK);
+                AppRunner.Wait(() => app.Status == Res.Main_NoCameraToolTip, "the no-camera text");
+                Assert.False(app.Ui(() => app.Form.IsCaptureToFileEnabled || app.Form.IsCameraConnected));
+                app.Click("mnuReconnect");
+                Assert.Equal("Connected to Simulated Pro cam1", app.Status);
+                Image frame = app.Ui(() => app.Get<LiveViewSurface>("liveViewSurface").Image);
+                AppRunner.Wait(() => app.Ui(() => app.Get<LiveViewSurface>("liveViewSurface").Image) != frame, "the live view again");
             }
         }
     }
