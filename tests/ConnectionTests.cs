@@ -29,6 +29,12 @@ namespace inPhoto.Tests
             }));
         }
 
+        private static void WaitForLiveView(AppRunner app)
+        {
+            Image frame = app.Ui(() => app.Get<LiveViewSurface>("liveViewSurface").Image);
+            AppRunner.Wait(() => app.Ui(() => app.Get<LiveViewSurface>("liveViewSurface").Image) != frame, "the live view again");
+        }
+
         [Fact]
         public void TheChosenCameraIsConnectedAndReconnectTakesItAgain()
         {
@@ -45,8 +51,7 @@ namespace inPhoto.Tests
                 app.Click("mnuReconnect");
                 Assert.Equal("Connected to Simulated Pro cam2", app.Status);
                 Assert.True(app.Ui(() => app.Get<Form>("cameraSettingsForm") != settings && app.Get<Form>("cameraSettingsForm") != null && app.Get<Form>("cameraInfoForm") != null));
-                Image frame = app.Ui(() => app.Get<LiveViewSurface>("liveViewSurface").Image);
-                AppRunner.Wait(() => app.Ui(() => app.Get<LiveViewSurface>("liveViewSurface").Image) != frame, "the live view again");
+                WaitForLiveView(app);
                 app.Click("mnuCameraSettings");
                 app.Click("mnuCameraInfo");
                 int captures = Directory.Exists(AppRunner.CaptureFolder) ? Directory.GetFiles(AppRunner.CaptureFolder).Length : 0;
@@ -129,8 +134,7 @@ namespace inPhoto.Tests
                         AppRunner.Wait(() => app.Ui(() => app.Form.IsCameraConnected && app.Get<Form>("cameraSettingsForm") != null && app.Get<Form>("cameraInfoForm") != null), "the camera and its windows");
                     }
                     Assert.DoesNotContain(app.Ui(() => Application.OpenForms.Cast<Form>().ToArray()), f => f is ErrorReportDialog);
-                    Image frame = app.Ui(() => app.Get<LiveViewSurface>("liveViewSurface").Image);
-                    AppRunner.Wait(() => app.Ui(() => app.Get<LiveViewSurface>("liveViewSurface").Image) != frame, "the live view again");
+                    WaitForLiveView(app);
                     app.Click("mnuCameraSettings");
                     app.Click("mnuCameraInfo");
                 }
@@ -186,8 +190,7 @@ namespace inPhoto.Tests
                 Assert.False(app.Ui(() => app.Form.IsCaptureToFileEnabled || app.Form.IsCameraConnected));
                 app.Click("mnuReconnect");
                 Assert.Equal("Connected to Simulated Pro cam1", app.Status);
-                Image frame = app.Ui(() => app.Get<LiveViewSurface>("liveViewSurface").Image);
-                AppRunner.Wait(() => app.Ui(() => app.Get<LiveViewSurface>("liveViewSurface").Image) != frame, "the live view again");
+                WaitForLiveView(app);
             }
         }
     }
