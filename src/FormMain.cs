@@ -1288,7 +1288,7 @@ namespace Mars.inPhoto.PS.Gui {
 			{
 				return;
 			}
-			previewFrameSize = previewSize;
+			previewFrameSize = previewframe.Size;
 
 			this.SafeInvoke(mainFormController.UpdateCommonStatusBar);
 		}

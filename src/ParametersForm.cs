@@ -11,7 +11,7 @@ namespace Mars.inPhoto.PS.Gui
         /// <summary>
         /// False while LoadProperty copies camera values into the controls, so the
         /// SelectedIndexChanged handlers do not send those same values back to the camera through
-        /// SetParam.
+        /// SetParam, and while there is no camera to send to.
         /// </summary>
         bool isAcceptUserInput;
 
@@ -37,6 +37,7 @@ namespace Mars.inPhoto.PS.Gui
             }
 
             theCamera = camera;
+            isAcceptUserInput = false;
 
             if (theCamera != null)
             {
@@ -272,10 +273,10 @@ namespace Mars.inPhoto.PS.Gui
             // Setting tbZoom.Value in code does not raise Scroll, so the label is refreshed here.
             UpdateZoomLabel();
 
-            isAcceptUserInput = true;
-
             tbMode.Text = theCamera.parametersData.ShootingMode_Gui.ToString();
             cbRedEyeCorr.SelectedItem = theCamera.parametersData.RedEyeLamp_Gui;
+
+            isAcceptUserInput = true;
         }
 
         #region Обработка выбора элемента из списка

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using Mars.inPhoto.PS.Gui;
@@ -140,6 +141,38 @@ namespace inPhoto.Tests
                 app.Ui(() => app.Get<Mars.Common.Controls.CommandLink>("btnUpdateAeAf").PerformClick());
                 Assert.Equal(1, AppRunner.Device("cam1").Focus);
             }
+        }
+
+        private sealed class RecordingCamera : PS3Camera
+        {
+            public readonly List<Id> Sent = new List<Id>();
+
+            public RecordingCamera() : base(new SimulatedCamera("recording", "pro")) { }
+
+            public override void SetParam(Id id, object value)
+            {
+                Sent.Add(id);
+                base.SetParam(id, value);
+            }
+        }
+
+        [Fact]
+        public void TheWindowSendsNoCameraValueBackAndNothingOnceTheCameraIsGone()
+        {
+            RecordingCamera camera = new RecordingCamera();
+            using (ParametersForm form = new ParametersForm())
+            {
+                form.SetCamera(camera);
+                camera.parametersData.SetValue(Id.RedEyeLamp_Camera, 1);
+                camera.parametersData.RaisePropertyChangedByCamera();
+                Assert.Equal("On", AppRunner.Field<ComboBox>(form, "cbRedEyeCorr").SelectedItem);
+                Assert.Empty(camera.Sent);
+
+                form.SetCamera(null);
+                AppRunner.Field<ComboBox>(form, "cbWhiteBalance").SelectedItem = "Cloudy";
+                Assert.Empty(camera.Sent);
+            }
+            camera.Dispose();
         }
 
         [Fact]
