@@ -73,8 +73,6 @@ namespace Mars.inPhoto.PS.Gui {
 
 		private readonly DemoTextProcessor<ImageInfo> demoTextProcessor = new DemoTextProcessor<ImageInfo>();
 
-		private readonly System.Drawing.Size previewSize = new System.Drawing.Size(320, 240);
-
 		private System.Drawing.Size sizeWithoutPlayer;
 
 		private EventHandler formActivated;
