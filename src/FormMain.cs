@@ -1074,8 +1074,8 @@ namespace Mars.inPhoto.PS.Gui {
 			camera.SetParam(ParametersData.ParametersId.ISOSpeed, Properties.Settings.Default.CPISOSpeed);
 			camera.SetParam(ParametersData.ParametersId.FocusingZone, Properties.Settings.Default.CPFocusingZone);
 			camera.SetParam(ParametersData.ParametersId.FlashMode, Properties.Settings.Default.CPFlashMode);
-			camera.SetParam(ParametersData.ParametersId.AV, Properties.Settings.Default.CPAV);
-			camera.SetParam(ParametersData.ParametersId.TV, Properties.Settings.Default.CPTV);
+			camera.SetParam(ParametersData.ParametersId.Av, Properties.Settings.Default.CPAV);
+			camera.SetParam(ParametersData.ParametersId.Tv, Properties.Settings.Default.CPTV);
 			camera.SetParam(ParametersData.ParametersId.ExpComp, Properties.Settings.Default.CPExpComp);
 			camera.SetParam(ParametersData.ParametersId.FlashComp, Properties.Settings.Default.CPFlashComp);
 		}

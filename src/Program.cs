@@ -39,7 +39,7 @@ namespace Mars.inPhoto.PS.Gui
                 return;
             }
 
-            MainForm.ChangeAppMode(ApplicationMode.Disconnected);
+            MainForm.ChangeAppMode(ApplicationMode.Standalone);
         }
 
         static void TWAINOnOpenDs(object sender, EventArgs e)
@@ -53,7 +53,7 @@ namespace Mars.inPhoto.PS.Gui
                 return;
             }
 
-            MainForm.ChangeAppMode(ApplicationMode.Connected);
+            MainForm.ChangeAppMode(ApplicationMode.Twain);
         }
 
         static void TWAINOnGoToForeground(object sender, EventArgs e)

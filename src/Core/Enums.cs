@@ -4,17 +4,7 @@ namespace Mars.inPhoto.Core
     {
         Standalone,
         Twain,
-        Exit,
-
-        /// <summary>
-        /// The TWAIN source was opened: the same mode as Twain.
-        /// </summary>
-        Connected = Twain,
-
-        /// <summary>
-        /// The TWAIN source was closed: the same mode as Standalone.
-        /// </summary>
-        Disconnected = Standalone
+        Exit
     }
 
     public enum ProductType

@@ -66,9 +66,7 @@ namespace Mars.inPhoto.PSShared
             ExpComp,
             FlashComp,
             RedEyeLamp_Settings,
-            RedEyeLamp_Camera,
-            AV = Av,
-            TV = Tv
+            RedEyeLamp_Camera
         }
 
         public enum ShootingMode
