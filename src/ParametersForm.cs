@@ -75,8 +75,8 @@ namespace Mars.inPhoto.PS.Gui
             // LargeChange is a fifth of the range, but at least 1. Ticks fall on every step below
             // a maximum of 10, otherwise on every fifth of the range. MaxZoom 12 gives LargeChange
             // 2 and TickFrequency 2; MaxZoom 4 gives 1 and 1.
-            var c = theCamera.parametersData.MaxZoom / 5;
-            tbZoom.LargeChange = c > 0 ? c : 1; ;
+            var largeChange = theCamera.parametersData.MaxZoom / 5;
+            tbZoom.LargeChange = largeChange > 0 ? largeChange : 1;
             tbZoom.TickFrequency = (tbZoom.Maximum < 10) ? 1 : tbZoom.Maximum / 5;
 
             cbMetType.Items.Clear();
@@ -144,14 +144,14 @@ namespace Mars.inPhoto.PS.Gui
             {
                 // The list is rebuilt from the camera's full list only when something is selected,
                 // and the selection is restored by its text.
-                var f = cbFocusingZone.SelectedItem != null ? cbFocusingZone.SelectedItem.ToString() : null;
+                var selectedZone = cbFocusingZone.SelectedItem != null ? cbFocusingZone.SelectedItem.ToString() : null;
 
-                if (f != null)
+                if (selectedZone != null)
                 {
                     cbFocusingZone.Items.Clear();
                     cbFocusingZone.Items.AddRange(theCamera.parametersData.FocusingZoneList.AllParameters.ToArray());
 
-                    cbFocusingZone.SelectedItem = f;
+                    cbFocusingZone.SelectedItem = selectedZone;
                 }
 
             }
@@ -187,13 +187,13 @@ namespace Mars.inPhoto.PS.Gui
             {
                 // Restores the full list and keeps the current selection by its text; skipped when
                 // nothing is selected.
-                var f = cbImageQuality.SelectedItem != null ? cbImageQuality.SelectedItem.ToString() : null;
-                if (f != null)
+                var selectedQuality = cbImageQuality.SelectedItem != null ? cbImageQuality.SelectedItem.ToString() : null;
+                if (selectedQuality != null)
                 {
                     cbImageQuality.Items.Clear();
                     cbImageQuality.Items.AddRange(theCamera.parametersData.ImageQualityList.AllParameters.ToArray());
 
-                    cbImageQuality.SelectedItem = f;
+                    cbImageQuality.SelectedItem = selectedQuality;
                 }
             }
         }
@@ -249,23 +249,23 @@ namespace Mars.inPhoto.PS.Gui
 
             // The aperture list is editable in aperture-priority and manual modes, the shutter
             // list in Tv and manual modes. Outside these modes the selection is cleared.
-            bool f1 = theCamera.parametersData.ShootingMode_Gui == ParametersData.ShootingMode.APERTURE_AUTOEXP_MODE
+            bool isAvEditable = theCamera.parametersData.ShootingMode_Gui == ParametersData.ShootingMode.APERTURE_AUTOEXP_MODE
                 || theCamera.parametersData.ShootingMode_Gui == ParametersData.ShootingMode.MANUAL_MODE;
 
-            bool f2 = theCamera.parametersData.ShootingMode_Gui == ParametersData.ShootingMode.TV_AUTOEXP_MODE
+            bool isTvEditable = theCamera.parametersData.ShootingMode_Gui == ParametersData.ShootingMode.TV_AUTOEXP_MODE
                 || theCamera.parametersData.ShootingMode_Gui == ParametersData.ShootingMode.MANUAL_MODE;
 
-            cbAv.Enabled = f1;
+            cbAv.Enabled = isAvEditable;
             try
             {
-                cbAv.SelectedItem = f1 ? theCamera.parametersData.Av_Gui : null;
+                cbAv.SelectedItem = isAvEditable ? theCamera.parametersData.Av_Gui : null;
             }
             catch
             { }
-            cbTv.Enabled = f2;
+            cbTv.Enabled = isTvEditable;
             try
             {
-                cbTv.SelectedItem = f2 ? theCamera.parametersData.Tv_Gui : null;
+                cbTv.SelectedItem = isTvEditable ? theCamera.parametersData.Tv_Gui : null;
             }
             catch
             { }
