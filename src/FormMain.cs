@@ -29,7 +29,7 @@ namespace Mars.inPhoto.PS.Gui {
 		private static readonly Image separatorImage = new Bitmap(typeof(WindowsVistaRenderer), "Images.vertical_gradient.png");
 
 		/// <summary>
-		/// Control cof the main form
+		/// Controller of the main form
 		/// </summary>
 		private readonly MainFormController mainFormController;
 		private readonly int widthWithoutPlayer;
@@ -128,10 +128,10 @@ namespace Mars.inPhoto.PS.Gui {
 
 			btnUpdateAeAf.HeaderText = Properties.Resources.Main_btnUpdateAeAf;
 
-			string cryptPassword = CryptServices.Decrypt(LockData.Password);
+			string storedPassword = CryptServices.Decrypt(LockData.Password);
 			// Initial lock state comes from the password prefix; FormMain_Load later overrides it
 			// from coreSettings.
-			LockedMode = cryptPassword.Contains("[inPhoto_LOCKED_MODE]");
+			LockedMode = storedPassword.Contains("[inPhoto_LOCKED_MODE]");
 
 			mainMenu.Renderer = renderer;
 
@@ -514,15 +514,15 @@ namespace Mars.inPhoto.PS.Gui {
 					return;
 				}
 
-				string cryptPassword = CryptServices.Decrypt(LockData.Password);
-				if (cryptPassword.Contains("[inPhoto_LOCKED_MODE]"))
+				string storedPassword = CryptServices.Decrypt(LockData.Password);
+				if (storedPassword.Contains("[inPhoto_LOCKED_MODE]"))
 				{
-					cryptPassword = cryptPassword.Substring("[inPhoto_LOCKED_MODE]".Length);
+					storedPassword = storedPassword.Substring("[inPhoto_LOCKED_MODE]".Length);
 				}
 
 				// Comparing against the stripped value means the prefix never has to be typed. A
 				// match unlocks, and the setter then removes the prefix from the stored value.
-				LockedMode = cryptPassword != passwordForm.Password;
+				LockedMode = storedPassword != passwordForm.Password;
 				if (LockedMode)
 				{
 					ShowMessage(Properties.Resources.Main_WrongPassword, MessageBoxIcon.Error);
@@ -560,14 +560,14 @@ namespace Mars.inPhoto.PS.Gui {
 		/// </summary>
 		private void LockSettingsClick(object sender, EventArgs e)
 		{
-			string cryptPassword = CryptServices.Decrypt(LockData.Password);
+			string storedPassword = CryptServices.Decrypt(LockData.Password);
 
-			if (cryptPassword.Contains("[inPhoto_LOCKED_MODE]"))
+			if (storedPassword.Contains("[inPhoto_LOCKED_MODE]"))
 			{
-				cryptPassword = cryptPassword.Substring("[inPhoto_LOCKED_MODE]".Length);
+				storedPassword = storedPassword.Substring("[inPhoto_LOCKED_MODE]".Length);
 			}
 
-			if (!string.IsNullOrEmpty(cryptPassword))
+			if (!string.IsNullOrEmpty(storedPassword))
 			{
 				LockedMode = true;
 				return;
@@ -587,13 +587,13 @@ namespace Mars.inPhoto.PS.Gui {
 			}
 
 			// повторная проверка - после установки пароля был нажат Cancel
-			cryptPassword = CryptServices.Decrypt(LockData.Password);
-			if (cryptPassword.Contains("[inPhoto_LOCKED_MODE]"))
+			storedPassword = CryptServices.Decrypt(LockData.Password);
+			if (storedPassword.Contains("[inPhoto_LOCKED_MODE]"))
 			{
-				cryptPassword = cryptPassword.Substring("[inPhoto_LOCKED_MODE]".Length);
+				storedPassword = storedPassword.Substring("[inPhoto_LOCKED_MODE]".Length);
 			}
 
-			if (!string.IsNullOrEmpty(cryptPassword))
+			if (!string.IsNullOrEmpty(storedPassword))
 			{
 				LockedMode = true;
 			}
@@ -629,7 +629,7 @@ namespace Mars.inPhoto.PS.Gui {
 			mainFormController.ConfigureImageProcessor();
 		}
 
-		private static void CloseAutoClasableForms()
+		private static void CloseAutoClosableForms()
 		{
 			// Closes each open form whose type, or a base type, carries AutoCloseFormAttribute.
 			foreach (Form form in Application.OpenForms)
@@ -705,12 +705,12 @@ namespace Mars.inPhoto.PS.Gui {
 					passwordForm.SetPasswordMode(false, CryptServices.Decrypt(LockData.Password));
 					if (passwordForm.ShowDialog() == DialogResult.OK)
 					{
-						string cryptPassword = CryptServices.Decrypt(LockData.Password);
-						if (cryptPassword.Contains("[inPhoto_LOCKED_MODE]"))
+						string storedPassword = CryptServices.Decrypt(LockData.Password);
+						if (storedPassword.Contains("[inPhoto_LOCKED_MODE]"))
 						{
-							cryptPassword = cryptPassword.Substring("[inPhoto_LOCKED_MODE]".Length);
+							storedPassword = storedPassword.Substring("[inPhoto_LOCKED_MODE]".Length);
 						}
-						if (cryptPassword != passwordForm.Password)
+						if (storedPassword != passwordForm.Password)
 						{
 							ShowMessage(Properties.Resources.Main_WrongPassword, MessageBoxIcon.Error);
 						}
@@ -789,22 +789,22 @@ namespace Mars.inPhoto.PS.Gui {
 				mnuLockSettings.Visible = !value;
 				mnuAdminPassword.Visible = !value;
 
-				string cryptPassword = CryptServices.Decrypt(LockData.Password);
+				string storedPassword = CryptServices.Decrypt(LockData.Password);
 				if (lockedMode)
 				{
-					if (!cryptPassword.Contains("[inPhoto_LOCKED_MODE]"))
+					if (!storedPassword.Contains("[inPhoto_LOCKED_MODE]"))
 					{
-						cryptPassword = "[inPhoto_LOCKED_MODE]" + cryptPassword;
+						storedPassword = "[inPhoto_LOCKED_MODE]" + storedPassword;
 					}
 				}
 				else
 				{
-					if (cryptPassword.Contains("[inPhoto_LOCKED_MODE]"))
+					if (storedPassword.Contains("[inPhoto_LOCKED_MODE]"))
 					{
-						cryptPassword = cryptPassword.Substring("[inPhoto_LOCKED_MODE]".Length);
+						storedPassword = storedPassword.Substring("[inPhoto_LOCKED_MODE]".Length);
 					}
 				}
-				LockData.Password = CryptServices.Encrypt(cryptPassword);
+				LockData.Password = CryptServices.Encrypt(storedPassword);
 
 				if (cameraInfoForm != null)
 				{
@@ -886,7 +886,7 @@ namespace Mars.inPhoto.PS.Gui {
 
 			}
 
-			SetCamera((AbstractCameraInfo)selectedCamera);
+			SetCamera(selectedCamera);
 			// A camera that could not be opened leaves the interface disabled.
 			UpdateInterface(camera != null);
 		}
@@ -1536,8 +1536,8 @@ namespace Mars.inPhoto.PS.Gui {
 			// re-centred. For example, 1920x1080 bounds and an 800x600 window give (560, 240).
 			if (point.IsEmpty)
 			{
-				Rectangle workingArea = Screen.PrimaryScreen.Bounds;
-				point.X = (workingArea.Width - Width) / 2;
+				Rectangle screenBounds = Screen.PrimaryScreen.Bounds;
+				point.X = (screenBounds.Width - Width) / 2;
 				point.Y = (Screen.PrimaryScreen.Bounds.Height - Height) / 2;
 			}
 
@@ -1557,8 +1557,8 @@ namespace Mars.inPhoto.PS.Gui {
 			WindowState = Properties.Settings.Default.MainWindowState;
 
 			// Child forms with no stored position start at the main window's location.
-			Point infoLocation = Properties.Settings.Default.CameraControlsLocation;
-			if (infoLocation.IsEmpty)
+			Point controlsLocation = Properties.Settings.Default.CameraControlsLocation;
+			if (controlsLocation.IsEmpty)
 			{
 				Properties.Settings.Default.CameraControlsLocation = point;
 			}
